@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelroTro.Komponenty;
 using SelroTro.Kontrahenci;
-using SelroTro.Kontrahenci.Szczegoly;
 using SelroTro.ModulBazowy;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
@@ -238,7 +237,7 @@ namespace SelroTro.Rozliczenia
 
             btKontekstFilii.Enabled = CLAkcja.SprawdzPrawo("ROF");
 
-            if (CLAkcja.SprawdzPrawo("FAP") || CLAkcja.SprawdzPrawo("PAP") || CLAkcja.SprawdzPrawo("KFD") ||
+            if (CLAkcja.SprawdzPrawo("FAP") || CLAkcja.SprawdzPrawo("PAP") || CLAkcja.SprawdzPrawo("KFP") ||
                 CLAkcja.SprawdzPrawo("KPP") || CLAkcja.SprawdzPrawo("PZP") || CLAkcja.SprawdzPrawo("ZDP"))
             {
                 prawoPodgladuPozycji = true;
@@ -974,7 +973,7 @@ namespace SelroTro.Rozliczenia
                 }
             }
 
-            return CLRozliczenia.WczytajWierzytelnosci(0, poleSort, "", true, rodzajRozl.ToString()[0], 1000000, KontrId, Splacone, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), plikiCzesciowe, sposPlat, false, "", "", "");
+            return CLRozliczenia.WczytajWierzytelnosci(0, poleSort, "", true, (char)rodzajRozl, 1000000, KontrId, Splacone, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), plikiCzesciowe, sposPlat, false, "", "", "");
         }
 
         private string[] zaladujDane(int dok_id, string poleSort, string wart_sort, Strona strona, CLRozliczenia.RodzajRozliczenia rodzaj, int ile, int _kontr_id, char _splacona, bool splacone_czesciowe, int sposob_plat, string filtr, string dataOd, string dataDo)
@@ -985,7 +984,7 @@ namespace SelroTro.Rozliczenia
                 lPrawy = false;
             }
 
-            return CLRozliczenia.WczytajWierzytelnosci(dok_id, poleSort, wart_sort, lPrawy, rodzaj.ToString()[0], ile, _kontr_id, _splacona, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), splacone_czesciowe, sposob_plat, strona == Strona.Ostatnia, filtr, dataOd, dataDo);
+            return CLRozliczenia.WczytajWierzytelnosci(dok_id, poleSort, wart_sort, lPrawy, (char)rodzaj, ile, _kontr_id, _splacona, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), splacone_czesciowe, sposob_plat, strona == Strona.Ostatnia, filtr, dataOd, dataDo);
         }
 
         private void clvRozliczenia_ItemExpanded(object sender, ContainerListViewEventArgs e)
@@ -1120,8 +1119,7 @@ namespace SelroTro.Rozliczenia
         }
 
         /// <summary>
-        /// Stores the current contractor for the active tab. The card and intermediary tabs write
-        /// to the liabilities fields, not their own ones.
+        /// Stores the current contractor for the active tab.
         /// </summary>
         private void UstawKontrahenta()
         {
@@ -1137,13 +1135,13 @@ namespace SelroTro.Rozliczenia
             }
             if (rodzajRozl == CLRozliczenia.RodzajRozliczenia.KartyPlatnicze)
             {
-                KontrZob_id = KontrId;
-                KontrZob_skrot = KontrSkrot;
+                KontrPC_id = KontrId;
+                KontrPC_skrot = KontrSkrot;
             }
             if (rodzajRozl == CLRozliczenia.RodzajRozliczenia.PlatnikPosredni)
             {
-                KontrZob_id = KontrId;
-                KontrZob_skrot = KontrSkrot;
+                KontrPob_id = KontrId;
+                KontrPob_skrot = KontrSkrot;
             }
             if (rodzajRozl == CLRozliczenia.RodzajRozliczenia.Kaucje)
             {

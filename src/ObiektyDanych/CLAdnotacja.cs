@@ -1,0 +1,7 @@
+namespace SelroTro.ObiektyDanych
+{
+    public class CLAdnotacja
+    {
+        public string Tekst { get; set; }
+    }
+}
