@@ -973,7 +973,7 @@ namespace SelroTro.Rozliczenia
                 }
             }
 
-            return CLRozliczenia.WczytajWierzytelnosci(0, poleSort, "", true, (char)rodzajRozl, 1000000, KontrId, Splacone, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), plikiCzesciowe, sposPlat, false, "", "", "");
+            return CLRozliczenia.WczytajWierzytelnosci(0, poleSort, "", true, CLRozliczenia.KodRodzaju(rodzajRozl), 1000000, KontrId, Splacone, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), plikiCzesciowe, sposPlat, false, "", "", "");
         }
 
         private string[] zaladujDane(int dok_id, string poleSort, string wart_sort, Strona strona, CLRozliczenia.RodzajRozliczenia rodzaj, int ile, int _kontr_id, char _splacona, bool splacone_czesciowe, int sposob_plat, string filtr, string dataOd, string dataDo)
@@ -984,7 +984,7 @@ namespace SelroTro.Rozliczenia
                 lPrawy = false;
             }
 
-            return CLRozliczenia.WczytajWierzytelnosci(dok_id, poleSort, wart_sort, lPrawy, (char)rodzaj, ile, _kontr_id, _splacona, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), splacone_czesciowe, sposob_plat, strona == Strona.Ostatnia, filtr, dataOd, dataDo);
+            return CLRozliczenia.WczytajWierzytelnosci(dok_id, poleSort, wart_sort, lPrawy, CLRozliczenia.KodRodzaju(rodzaj), ile, _kontr_id, _splacona, chbPrzeterminowane.Checked, ListaFilia_id.ToArray(), splacone_czesciowe, sposob_plat, strona == Strona.Ostatnia, filtr, dataOd, dataDo);
         }
 
         private void clvRozliczenia_ItemExpanded(object sender, ContainerListViewEventArgs e)

@@ -13,10 +13,15 @@ namespace SelroTro.ObiektyDanych
     /// </summary>
     public class CLRozliczenia
     {
+        public enum RodzajRozliczenia { Wierzytelnosci, Zobowiazania, KartyPlatnicze, Kaucje, PlatnikPosredni }
+
         /// <summary>
-        /// Rodzaj rozliczenia; wartością jest kod zapisany w kolumnie rozliczenia.rodzaj.
+        /// Kod rodzaju rozliczenia zapisany w kolumnie rozliczenia.rodzaj.
         /// </summary>
-        public enum RodzajRozliczenia { Wierzytelnosci = 'W', Zobowiazania = 'Z', KartyPlatnicze = 'K', Kaucje = 'U', PlatnikPosredni = 'P' }
+        public static char KodRodzaju(RodzajRozliczenia rodzaj)
+        {
+            return "WZKUP"[(int)rodzaj];
+        }
 
         public enum RodzajSplaty { Wszystkie, Gotówka, Przelew, KartaPlatnicza, Gotowka, PolCard }
 
