@@ -14,7 +14,7 @@ namespace SelroTro.Kontrahenci
     public class FmWyborKontr : Form
     {
         private readonly TextBox edSzukaj = new TextBox { Name = "edSzukaj", Location = new Point(8, 8), Width = 384 };
-        private readonly ListBox lbKontrahenci = new ListBox { Name = "lbKontrahenci", Location = new Point(8, 36), Size = new Size(384, 260), IntegralHeight = false };
+        private readonly ListBox lbKontrahenci = new ListBox { Name = "lbKontrahenci", Location = new Point(8, 36), Size = new Size(384, 260), IntegralHeight = false, FormattingEnabled = true };
         private readonly Button btWybierz = new Button { Name = "btWybierz", Text = "Wybierz", Location = new Point(236, 304), DialogResult = DialogResult.OK };
         private readonly Button btAnuluj = new Button { Name = "btAnuluj", Text = ProfiResource.Anuluj, Location = new Point(317, 304), DialogResult = DialogResult.Cancel };
 

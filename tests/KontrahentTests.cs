@@ -1,0 +1,94 @@
+using System.Linq;
+using System.Windows.Forms;
+using SelroTro.Komponenty;
+using SelroTro.Komponenty.TreeList;
+using SelroTro.Ogolne;
+using Xunit;
+
+namespace SelroTro.Rozliczenia.Tests
+{
+    public class KontrahentTests : TestBazy
+    {
+        private static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
+
+        private void WybierzKontrahenta(FmRozliczenia f, string skrot)
+        {
+            ZOdpowiedziami(() => Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.F3)), okno =>
+            {
+                Kontrolka<TextBox>(okno, "edSzukaj").Text = skrot;
+                okno.DialogResult = DialogResult.OK;
+            });
+        }
+
+        [Fact]
+        public void WybranyKontrahentMaWszystkieDokumentyZPolamiWyboruINadplata()
+        {
+            int a = Kontrahent("ALFA");
+            int b = Kontrahent("BETA");
+            for (int i = 1; i <= 120; i++) Dokument(a, "A/" + i, 10);
+            Dokument(b, "B/1", 10);
+            CLBaza.Wykonaj("INSERT INTO nadplaty (kontr_id, wartosc) VALUES (@p0, 1500)", a);
+            FmRozliczenia f = OtworzModul();
+            Assert.True(f.KeyPreview);
+
+            WybierzKontrahenta(f, "ALFA");
+            ContainerListView lista = Lista(f);
+            Assert.Equal(120, lista.Items.Count);
+            Assert.True(lista.CheckedListView);
+            Assert.False(lista.Stronicowanie);
+            Assert.Equal("Rozliczenia - ALFA", f.Text);
+            Assert.False(Pole<SplitContainer>(f, "splCWierzytelnosci").Panel2Collapsed);
+            Assert.Equal("1 500.00", Pole<TextBox>(f, "edNadplata").Text.Trim());
+            Assert.True(Pole<ToolStripButton>(f, "btZwrocNadplate").Enabled);
+
+            FilterTextBox szukaj = Pole<FilterTextBox>(f, "edFiltrSzukaj");
+            Assert.True(szukaj.Visible);
+            szukaj.Text = "A/11";
+            System.Collections.Generic.List<string> widoczne = new System.Collections.Generic.List<string>();
+            for (ContainerListViewItem i = lista.FirstVisibleItem; i != null; i = i.NextVisibleItem) widoczne.Add(i.Text);
+            Assert.Equal(11, widoczne.Count);
+            Assert.All(widoczne, t => Assert.StartsWith("A/11", t));
+            szukaj.Text = "";
+
+            Pole<TextBox>(f, "edFiltr").Text = "x";
+            Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.Escape));
+            Assert.Equal("", Pole<TextBox>(f, "edFiltr").Text);
+            Assert.Equal(a, f.KontrId);
+            Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.Escape));
+            Assert.Equal(0, f.KontrId);
+            Assert.Equal("Rozliczenia", f.Text);
+            Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.Escape));
+            Assert.True(f.IsDisposed || !f.Visible);
+        }
+
+        [Fact]
+        public void KazdaZakladkaPamietaSwojegoKontrahenta()
+        {
+            int a = Kontrahent("ALFA");
+            Dokument(a, "K/1", 10, rodzaj: 'K');
+            Dokument(a, "P/1", 10, rodzaj: 'P', sposob: 4);
+            FmRozliczenia f = OtworzModul();
+            TabControl zakladki = Pole<TabControl>(f, "tcRozliczenia");
+            foreach (int zakladka in new[] { 2, 4 })
+            {
+                zakladki.SelectedIndex = zakladka;
+                WybierzKontrahenta(f, "ALFA");
+                zakladki.SelectedIndex = 1;
+                Assert.Equal(0, f.KontrId);
+                zakladki.SelectedIndex = zakladka;
+                Assert.Equal(a, f.KontrId);
+                Assert.Equal("Rozliczenia - ALFA", f.Text);
+            }
+        }
+
+        [Fact]
+        public void PoleSplaconeCzescioweZostajeDoNastepnegoOtwarcia()
+        {
+            FmRozliczenia f = OtworzModul();
+            Pole<CheckBox>(f, "cbSplaconeCzesciowe").Checked = true;
+            f.Close();
+            Assert.Equal("T", CLConfig.OdczytajWartosc("SplaconeCzesciowe"));
+            Assert.True(Pole<CheckBox>(OtworzModul(), "cbSplaconeCzesciowe").Checked);
+        }
+    }
+}
