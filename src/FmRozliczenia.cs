@@ -1637,7 +1637,7 @@ namespace SelroTro.Rozliczenia
             edZaleglosc.Text = zaleg.ToString("### ### ### ##0.00");
             // To repay = outstanding minus overpayment. Example: 1000.00 outstanding and 150.00
             // overpayment give 850.00.
-            edDoSplaty.Text = (zaleg - decimal.Parse(edNadplata.Text)).ToString("### ### ### ##0.00");
+            edDoSplaty.Text = (zaleg - decimal.Parse(edNadplata.Text.Replace(" ", ""))).ToString("### ### ### ##0.00");
             edVat.Text = vat.ToString("### ### ### ##0.00");
             edNetto.Text = netto.ToString("### ### ### ##0.00");
         }
@@ -1833,9 +1833,7 @@ namespace SelroTro.Rozliczenia
 
             if (rodzaSpl == CLRozliczenia.RodzajSplaty.Wszystkie)
             {
-                // The list variant checks the payment method of the largest document, not the one
-                // picked in the dialog as the other paths do.
-                CLKasaKomunikat kk = CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(wierzytelnosc.NrSposobuPlatnosci);
+                CLKasaKomunikat kk = CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(nrSposobuPlatnosci);
                 if (!kk.Status)
                 {
                     CLKomunikaty klo = new CLKomunikaty();
@@ -2065,7 +2063,7 @@ namespace SelroTro.Rozliczenia
             bool dodajNadplateKontr = false;
 
             decimal.TryParse(edWplaconaKwota.Text, out wplaconaKwota);
-            decimal.TryParse(edNadplata.Text, out nadplata);
+            decimal.TryParse(edNadplata.Text.Replace(" ", ""), out nadplata);
             decimal doSplaty = decimal.Parse(edDoSplaty.Text.Replace(" ", ""));
             if (wplaconaKwota == 0)
                 return;

@@ -33,6 +33,18 @@ CREATE TABLE splaty (splata_id serial PRIMARY KEY, wierz_id integer NOT NULL REF
 -- status: N otwarta, T rozliczona
 CREATE TABLE nadplaty (nadplata_id serial PRIMARY KEY, kontr_id integer NOT NULL REFERENCES kontrahenci,
                        wartosc numeric(14,2) NOT NULL, status char(1) NOT NULL DEFAULT 'N');
+-- kasy i dokumenty kasowe (seria KP, KW; KPK, KWK dla rozliczeń płatności kartami)
+CREATE TABLE kasy (kasa_id serial PRIMARY KEY, filia_id integer NOT NULL REFERENCES filie, nazwa text NOT NULL,
+                   stan numeric(14,2) NOT NULL DEFAULT 0);
+CREATE TABLE dokumenty_kasowe (dok_id serial PRIMARY KEY, seria text NOT NULL, numer text NOT NULL, data date NOT NULL DEFAULT current_date,
+                               kasa_id integer NOT NULL REFERENCES kasy, filia_id integer NOT NULL REFERENCES filie,
+                               kontr_id integer NOT NULL, uzyt_id integer NOT NULL REFERENCES uzytkownicy,
+                               wartosc numeric(14,2) NOT NULL DEFAULT 0);
+CREATE TABLE dokumenty_kasowe_poz (poz_id serial PRIMARY KEY, dok_id integer NOT NULL REFERENCES dokumenty_kasowe,
+                                   doksp_id integer NOT NULL, numer text NOT NULL, kwota numeric(14,2) NOT NULL,
+                                   uzyt_id integer NOT NULL, kontr_id integer NOT NULL, filia_id integer NOT NULL, akt_pov boolean NOT NULL);
+CREATE TABLE dane_firmy (nazwa text NOT NULL, nip text NOT NULL, ulica text NOT NULL, kod text NOT NULL, miasto text NOT NULL,
+                         telefon text NOT NULL, email text NOT NULL, fax text NOT NULL, bank text NOT NULL, numer_konta text NOT NULL);
 
 INSERT INTO teksty VALUES
  (107, 'Skrót'), (109, 'Zamknij'), (133, 'Użytkownik'), (187, 'Data wystawienia'), (189, 'Netto'), (191, 'Termin płatności'),
@@ -52,6 +64,8 @@ INSERT INTO uzytkownicy (nazwa) VALUES ('Administrator');
 INSERT INTO prawa SELECT 1, unnest(ARRAY['WIE','ZOB','KAR','KAU','POS','RSK','RSP','RSC','SSD','ROU','ROF','RON',
                                          'FAP','PAP','KFP','KPP','PZP','ZDP']);
 INSERT INTO filie (skrot, nazwa, rachunek, centrala) VALUES ('CENTRALA', 'Centrala', '', true);
+INSERT INTO kasy (filia_id, nazwa) VALUES (1, 'Kasa główna');
+INSERT INTO dane_firmy VALUES ('Firma', '', '', '', '', '', '', '', '', '');
 INSERT INTO parametry VALUES ('BlokadaSplatyKartaGotowka', 'N'), ('BlokadaSplatyKwota', '0'),
                              ('AutomatyczneGenerowanieEliksir', 'N'), ('KasaPolcard', 'N');
 INSERT INTO waluty VALUES (1, 'PLN');

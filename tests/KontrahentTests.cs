@@ -11,15 +11,6 @@ namespace SelroTro.Rozliczenia.Tests
     {
         private static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
 
-        private void WybierzKontrahenta(FmRozliczenia f, string skrot)
-        {
-            ZOdpowiedziami(() => Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.F3)), okno =>
-            {
-                Kontrolka<TextBox>(okno, "edSzukaj").Text = skrot;
-                okno.DialogResult = DialogResult.OK;
-            });
-        }
-
         [Fact]
         public void WybranyKontrahentMaWszystkieDokumentyZPolamiWyboruINadplata()
         {

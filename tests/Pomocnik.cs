@@ -144,6 +144,27 @@ namespace SelroTro.Rozliczenia.Tests
             return f => f.DialogResult = wynik;
         }
 
+        protected void WybierzKontrahenta(Form f, string skrot)
+        {
+            ZOdpowiedziami(() => Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.F3)), okno =>
+            {
+                Kontrolka<TextBox>(okno, "edSzukaj").Text = skrot;
+                okno.DialogResult = DialogResult.OK;
+            });
+        }
+
+        /// <summary>
+        /// Wybór sposobu płatności w FmFormaSplaty.
+        /// </summary>
+        protected static Action<Form> Sposob(int nr)
+        {
+            return okno =>
+            {
+                Kontrolka<ComboBox>(okno, "cbSposobPlatnosciFA").SelectedValue = nr;
+                Kontrolka<Button>(okno, "btWybierz").PerformClick();
+            };
+        }
+
         protected static T Kontrolka<T>(Form okno, string nazwa) where T : Control
         {
             return (T)okno.Controls.Find(nazwa, true).First();

@@ -23,7 +23,10 @@ namespace SelroTro.ObiektyDanych
             return "WZKUP"[(int)rodzaj];
         }
 
-        public enum RodzajSplaty { Wszystkie, Gotówka, Przelew, KartaPlatnicza, Gotowka, PolCard }
+        /// <summary>
+        /// Gotowka i Gotówka to spłata gotówką (Wszystkie), PolCard to pozostałe sposoby (Przelew).
+        /// </summary>
+        public enum RodzajSplaty { Wszystkie, Gotówka = Wszystkie, Gotowka = Wszystkie, Przelew, PolCard = Przelew, KartaPlatnicza }
 
         public enum KolumnyRozliczenia
         {
