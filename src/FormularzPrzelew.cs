@@ -119,9 +119,22 @@ namespace SelroTro.Rozliczenia
         //Tu najważniejsze: musi powstać element wydruku
         private void Wydruk_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs PPEArgs)
         {
+            // Under Mono, libgdiplus drops text drawn into a layout rectangle on a printer surface,
+            // so there the page is drawn on a 300 dpi bitmap, as the preview draws it, and printed.
+            Graphics graf = PPEArgs.Graphics;
+            Bitmap strona = null;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                strona = new Bitmap(PPEArgs.PageBounds.Width * 3, PPEArgs.PageBounds.Height * 3);
+                strona.SetResolution(100, 100);
+                graf = Graphics.FromImage(strona);
+                graf.Clear(Color.White);
+                graf.ScaleTransform(3, 3);
+            }
+
             // The whole form is drawn on a single page. The bool result of DrukujPoleceniePrzelewu
             // is not used here.
-            DrukujPoleceniePrzelewu(PPEArgs.Graphics, 
+            DrukujPoleceniePrzelewu(graf, 
                                     sNazwaOdbiorcy, 
                                     sNrRachunkuOdbiorcy, 
                                     dKwota, 
@@ -129,6 +142,12 @@ namespace SelroTro.Rozliczenia
                                     sNazwaNadawcy, 
                                     sTytulem, 
                                     sWplataPrzelew);
+            if (strona != null)
+            {
+                PPEArgs.Graphics.DrawImage(strona, PPEArgs.PageBounds);
+                graf.Dispose();
+                strona.Dispose();
+            }
 
             // The form never spans pages, so the document always ends after this page.
             PPEArgs.HasMorePages = false;

@@ -45,6 +45,8 @@ CREATE TABLE dokumenty_kasowe_poz (poz_id serial PRIMARY KEY, dok_id integer NOT
                                    uzyt_id integer NOT NULL, kontr_id integer NOT NULL, filia_id integer NOT NULL, akt_pov boolean NOT NULL);
 CREATE TABLE dane_firmy (nazwa text NOT NULL, nip text NOT NULL, ulica text NOT NULL, kod text NOT NULL, miasto text NOT NULL,
                          telefon text NOT NULL, email text NOT NULL, fax text NOT NULL, bank text NOT NULL, numer_konta text NOT NULL);
+-- adnotacje, np. stopki wezwań do zapłaty (rodzaj PPW przedprocesowe, POZ przypomnienie)
+CREATE TABLE adnotacje (adnotacja_id serial PRIMARY KEY, rodzaj text NOT NULL, tekst text NOT NULL);
 
 INSERT INTO teksty VALUES
  (107, 'Skrót'), (109, 'Zamknij'), (133, 'Użytkownik'), (187, 'Data wystawienia'), (189, 'Netto'), (191, 'Termin płatności'),

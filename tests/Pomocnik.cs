@@ -111,20 +111,24 @@ namespace SelroTro.Rozliczenia.Tests
 
         /// <summary>
         /// Odpowiada na kolejne okna modalne (MessageBox też jest tu oknem) w trakcie akcji; tekst komunikatu trafia do Komunikaty.
+        /// Okno, nad którym otwarto i zamknięto kolejne, dostaje następną odpowiedź, gdy skończy się poprzednia.
         /// </summary>
         protected void ZOdpowiedziami(Action akcja, params Action<Form>[] odpowiedzi)
         {
             Queue<Action<Form>> kolejka = new Queue<Action<Form>>(odpowiedzi);
-            HashSet<Form> obsluzone = new HashSet<Form>();
+            HashSet<Form> obsluzone = new HashSet<Form>(), zajete = new HashSet<Form>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !obsluzone.Contains(f));
+                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !obsluzone.Contains(f) && !zajete.Contains(f));
                 if (okno == null || kolejka.Count == 0) return;
+                obsluzone.Clear();
                 obsluzone.Add(okno);
                 FieldInfo tekst = okno.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (tekst != null) Komunikaty.Add((string)tekst.GetValue(okno));
-                kolejka.Dequeue()(okno);
+                Action<Form> odpowiedz = kolejka.Dequeue();
+                zajete.Add(okno);
+                okno.BeginInvoke((Action)(() => { try { odpowiedz(okno); } finally { zajete.Remove(okno); } }));
             };
             timer.Start();
             try

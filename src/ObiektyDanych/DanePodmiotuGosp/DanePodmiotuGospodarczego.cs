@@ -1,4 +1,5 @@
-using System;
+using System.Data;
+using SelroTro.Ogolne;
 
 namespace SelroTro.ObiektyDanych.DanePodmiotuGosp
 {
@@ -36,11 +37,24 @@ namespace SelroTro.ObiektyDanych.DanePodmiotuGosp
         public string NumerKontaBankowego { get; set; }
     }
 
-    public class DanePodmiotuGospodarczego
+    /// <summary>
+    /// Dane firmy (podmiotu gospodarczego) z wiersza tabeli dane_firmy.
+    /// </summary>
+    public class DanePodmiotuGospodarczego : IDanePodmiotu<DanePodmiotuGospodarczego>
     {
+        public DanePodstawowe DanePodstawowe { get; private set; }
+        public Adres Adres { get; private set; }
+        public Kontakt Kontakt { get; private set; }
+        public InformacjeKsiegowe InformacjeKsięgowe { get; private set; }
+
         public IDanePodmiotu<DanePodmiotuGospodarczego> ZwrocDaneOPodmiocieGosp()
         {
-            throw new NotImplementedException("issue 4");
+            DataRow r = CLBaza.Zapytanie("SELECT * FROM dane_firmy").Rows[0];
+            DanePodstawowe = new DanePodstawowe { Nazwa = (string)r["nazwa"], Nip = (string)r["nip"] };
+            Adres = new Adres { Kod = (string)r["kod"], Miasto = (string)r["miasto"], Ulica = (string)r["ulica"] };
+            Kontakt = new Kontakt { NumerTelefonu = (string)r["telefon"], AdresEmail = (string)r["email"], Fax = (string)r["fax"] };
+            InformacjeKsięgowe = new InformacjeKsiegowe { Bank = (string)r["bank"], NumerKontaBankowego = (string)r["numer_konta"] };
+            return this;
         }
     }
 }
