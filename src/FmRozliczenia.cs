@@ -2695,14 +2695,14 @@ namespace SelroTro.Rozliczenia
             }
             List<int> lista = new List<int>();
             // Rows with a checkbox get the number. When nothing is checked the selected row is
-            // checked first; the saved ids include every row.
+            // checked first.
             if (clvRozliczenia.CheckedListView)
             {
                 if (clvRozliczenia.CheckedItems.Count == 0)
                 {
                     clvRozliczenia.SelectedItems[0].CheckBoxState = CheckState.Checked;
                 }
-                foreach (ContainerListViewItem item in clvRozliczenia.Items)
+                foreach (ContainerListViewItem item in clvRozliczenia.CheckedItems)
                 {
                     lista.Add(item.Id);
                 }

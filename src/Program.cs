@@ -17,12 +17,31 @@ namespace SelroTro.Rozliczenia
             CLOgolne.AktualnieWybranaFilia = int.TryParse(CLConfig.OdczytajWartosc("Filia"), out filia) ? filia : CLListaFilii.DajIdCentrali(true);
         }
 
+        /// <summary>
+        /// Moduł z kontekstem, który podałby program główny: args[0] - id kontrahenta, args[1] - parametr modułu.
+        /// </summary>
+        public static FmRozliczenia UtworzModul(string[] args)
+        {
+            FmRozliczenia modul = new FmRozliczenia(null);
+            if (args.Length > 0)
+            {
+                CLKontrahent kontrahent = CLKontrahent.ZaladujKontrahenta(int.Parse(args[0]));
+                modul.KontrId = kontrahent.Kontr_id;
+                modul.KontrSkrot = kontrahent.Skrot;
+            }
+            if (args.Length > 1)
+            {
+                modul.ParametrModulu = args[1];
+            }
+            return modul;
+        }
+
         [STAThread]
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             UstawSesje();
-            Application.Run(new FmRozliczenia(null));
+            Application.Run(UtworzModul(args));
         }
     }
 }

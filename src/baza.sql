@@ -47,6 +47,11 @@ CREATE TABLE dane_firmy (nazwa text NOT NULL, nip text NOT NULL, ulica text NOT 
                          telefon text NOT NULL, email text NOT NULL, fax text NOT NULL, bank text NOT NULL, numer_konta text NOT NULL);
 -- adnotacje, np. stopki wezwań do zapłaty (rodzaj PPW przedprocesowe, POZ przypomnienie)
 CREATE TABLE adnotacje (adnotacja_id serial PRIMARY KEY, rodzaj text NOT NULL, tekst text NOT NULL);
+-- dokumenty źródłowe rozliczeń (rozliczenia.doksp_id) i ich pozycje
+CREATE TABLE dokumenty (dok_id serial PRIMARY KEY, rodzaj varchar(2) NOT NULL, numer text NOT NULL, data date NOT NULL,
+                        kontr_id integer NOT NULL REFERENCES kontrahenci, wartosc numeric(14,2) NOT NULL);
+CREATE TABLE pozycje_dokumentow (poz_id serial PRIMARY KEY, dok_id integer NOT NULL REFERENCES dokumenty, towar text NOT NULL,
+                                 ilosc numeric(12,3) NOT NULL, cena numeric(14,2) NOT NULL, wartosc numeric(14,2) NOT NULL);
 
 INSERT INTO teksty VALUES
  (107, 'Skrót'), (109, 'Zamknij'), (133, 'Użytkownik'), (187, 'Data wystawienia'), (189, 'Netto'), (191, 'Termin płatności'),
