@@ -9,7 +9,6 @@ namespace SelroTro.Rozliczenia.Tests
 {
     public class InneTests : TestBazy
     {
-        private static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
 
         [Fact]
         public void NumerPrzewozowyDlaZaznaczonychZostajePoOdswiezeniu()

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Npgsql;
+using SelroTro.Komponenty.TreeList;
 using SelroTro.Ogolne;
 using SelroTro.Rozliczenia;
 using Xunit;
@@ -76,6 +77,8 @@ namespace SelroTro.Rozliczenia.Tests
             Application.DoEvents();
             return f;
         }
+
+        protected static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
 
         protected static T Pole<T>(object obiekt, string nazwa)
         {

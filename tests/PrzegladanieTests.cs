@@ -10,7 +10,6 @@ namespace SelroTro.Rozliczenia.Tests
 {
     public class PrzegladanieTests : TestBazy
     {
-        private static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
 
         private static string[] Numery(FmRozliczenia f) { return Lista(f).Items.Select(i => i.SubItems[0].Text).ToArray(); }
 

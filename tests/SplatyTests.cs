@@ -26,7 +26,6 @@ namespace SelroTro.Rozliczenia.Tests
             Program.UstawSesje();
         }
 
-        private static ContainerListView Lista(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczenia"); }
         private static ContainerListView ListaSplat(FmRozliczenia f) { return Pole<ContainerListView>(f, "clvRozliczeniaSplata"); }
         private static string Status(int dok) { return (string)CLBaza.Skalar("SELECT splacona || ' ' || splacona_kwota FROM rozliczenia WHERE wierz_id = @p0", dok); }
         private static string DokumentyKasowe() { return string.Join("; ", CLBaza.Zapytanie("SELECT d.numer || ':' || string_agg(p.numer || '=' || p.kwota, ',' ORDER BY p.poz_id) FROM dokumenty_kasowe d JOIN dokumenty_kasowe_poz p USING (dok_id) GROUP BY d.dok_id, d.numer ORDER BY d.dok_id").Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0])); }
