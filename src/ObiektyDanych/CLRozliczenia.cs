@@ -157,7 +157,7 @@ namespace SelroTro.ObiektyDanych
             if (sposob_plat == -1) sql.Append(" AND false");
             if (sposob_plat > 0) sql.Append(" AND r.nr_sposobu_platnosci = " + P(sposob_plat));
             if (!string.IsNullOrEmpty(filtr) && poleSort != "" && !poleDaty)
-                sql.Append(" AND upper(left(" + pole + ", length(" + P(filtr) + "))) = upper(@p" + (parametry.Count - 1) + ")");
+                sql.Append(" AND starts_with(upper(" + pole + "), upper(" + P(filtr) + "))");
             if (poleDaty && !string.IsNullOrEmpty(dataOd)) sql.Append(" AND " + pole + " >= " + P(DateTime.Parse(dataOd)));
             if (poleDaty && !string.IsNullOrEmpty(dataDo)) sql.Append(" AND " + pole + " <= " + P(DateTime.Parse(dataDo)));
 

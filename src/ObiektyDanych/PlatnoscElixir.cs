@@ -55,9 +55,9 @@ namespace SelroTro.ObiektyDanych
         }
 
         /// <summary>
-        /// Zapisuje plik (Windows-1250, CRLF) w folderze z klucza FolderElixir, domyślnie obok programu; zwraca jego ścieżkę.
+        /// Zapisuje plik (Windows-1250, CRLF) w folderze z klucza FolderElixir, domyślnie obok programu.
         /// </summary>
-        public string ZapiszPlikElixir()
+        public void ZapiszPlikElixir()
         {
             DataRow firma = CLBaza.Zapytanie("SELECT * FROM dane_firmy").Rows[0];
             CLNFilia centrala = CLListaFilii.ZwrocSlownikIdFilia(false)[CLListaFilii.DajIdCentrali(false)];
@@ -83,7 +83,6 @@ namespace SelroTro.ObiektyDanych
             Directory.CreateDirectory(folder);
             string plik = Path.Combine(folder, "elixir_" + kontr_id + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + ".txt");
             File.WriteAllText(plik, linia + "\r\n", Encoding.GetEncoding(1250));
-            return plik;
         }
     }
 }
