@@ -21,6 +21,7 @@ namespace SelroTro.Rozliczenia.Tests
             FmRozliczenia f = OtworzModul();
             Assert.True(f.KeyPreview);
 
+            Wywolaj(f, "clvRozliczenia_ColumnClick", null, new ContainerListViewEventArgs(null, Lista(f).Columns[4]));
             WybierzKontrahenta(f, "ALFA");
             ContainerListView lista = Lista(f);
             Assert.Equal(120, lista.Items.Count);
@@ -38,7 +39,18 @@ namespace SelroTro.Rozliczenia.Tests
             for (ContainerListViewItem i = lista.FirstVisibleItem; i != null; i = i.NextVisibleItem) widoczne.Add(i.Text);
             Assert.Equal(11, widoczne.Count);
             Assert.All(widoczne, t => Assert.StartsWith("A/11", t));
+            szukaj.Text = "CENTRALA";
+            Assert.Null(lista.FirstVisibleItem);
             szukaj.Text = "";
+
+            // Spacja zaznacza pole wyboru i nie trafia do filtra listy
+            lista.Items[5].ZaznaczItem();
+            Wywolaj(lista, "WndProc", Message.Create(lista.Handle, 0x100, (System.IntPtr)Keys.Space, System.IntPtr.Zero));
+            Wywolaj(lista, "WndProc", Message.Create(lista.Handle, 0x102, (System.IntPtr)' ', System.IntPtr.Zero));
+            System.Threading.Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.Equal(120, lista.Items.Count);
+            Assert.Equal(CheckState.Checked, lista.Items[5].CheckBoxState);
 
             Pole<TextBox>(f, "edFiltr").Text = "x";
             Wywolaj(f, "FmRozliczenia_KeyDown", null, new KeyEventArgs(Keys.Escape));

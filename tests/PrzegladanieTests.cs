@@ -45,6 +45,15 @@ namespace SelroTro.Rozliczenia.Tests
             lista.FirstVisibleItem.ZaznaczItem();
             Klawisz(lista, Keys.PageUp);
             Assert.Equal(Enumerable.Range(1, 130).Select(i => "FV/" + i.ToString("000")), Numery(f));
+
+            // historia wg daty spłaty: dokumenty spłacone częściowo nie pokazują daty i tak są stronicowane
+            CLBaza.Wykonaj("UPDATE rozliczenia SET splacona = 'C', splacona_kwota = 1, data_splaty = current_date");
+            Pole<RadioButton>(f, "rbSplacone").Checked = true;
+            Pole<CheckBox>(f, "cbSplaconeCzesciowe").Checked = true;
+            Wywolaj(f, "clvRozliczenia_ColumnClick", null, new ContainerListViewEventArgs(null, lista.Columns[15]));
+            lista.LastVisibleItem.ZaznaczItem();
+            Klawisz(lista, Keys.Down);
+            Assert.Equal(Enumerable.Range(1, 130).Select(i => "FV/" + i.ToString("000")), Numery(f));
         }
 
         [Fact]
@@ -63,6 +72,14 @@ namespace SelroTro.Rozliczenia.Tests
             Wywolaj(f, "clvRozliczenia_KeyPress", null, new KeyPressEventArgs('a'));
             Kliknij(f, "timKlawisz_Tick");
             Assert.Equal("a", Pole<TextBox>(f, "edFiltr").Text);
+            Assert.Equal(new[] { "A/1", "A/3" }, Numery(f));
+            Wywolaj(f, "clvRozliczenia_KeyPress", null, new KeyPressEventArgs('x'));
+            Kliknij(f, "timKlawisz_Tick");
+            Assert.Empty(Numery(f));
+            Klawisz(Lista(f), Keys.Down);
+            Klawisz(Lista(f), Keys.Up);
+            Wywolaj(f, "clvRozliczenia_KeyPress", null, new KeyPressEventArgs('\b'));
+            Kliknij(f, "timKlawisz_Tick");
             Assert.Equal(new[] { "A/1", "A/3" }, Numery(f));
 
             Wywolaj(f, "clvRozliczenia_ColumnClick", null, new ContainerListViewEventArgs(null, Lista(f).Columns[9]));

@@ -31,7 +31,7 @@ namespace SelroTro.Kontrahenci
             lbKontrahenci.DoubleClick += (s, e) => { if (lbKontrahenci.SelectedItem != null) DialogResult = DialogResult.OK; };
             edSzukaj.TextChanged += (s, e) => Wczytaj();
             Wczytaj();
-            lbKontrahenci.SelectedItem = lbKontrahenci.Items.Cast<CLKontrahent>().FirstOrDefault(k => k.Kontr_id == kontr_id);
+            lbKontrahenci.SelectedItem = lbKontrahenci.Items.Cast<CLKontrahent>().FirstOrDefault(k => k.Kontr_id == kontr_id) ?? lbKontrahenci.SelectedItem;
         }
 
         private void Wczytaj()

@@ -73,7 +73,7 @@ namespace SelroTro.ObiektyDanych
         {
             { "", "''" }, { "numer", "r.numer" }, { "nr_fakt_dostawcy", "r.nr_fakt_dostawcy" },
             { "data_wystawienia", "r.data_wystawienia" }, { "termin_platnosci", "r.termin_platnosci" },
-            { "data_splaty", "coalesce(r.data_splaty, date '0001-01-01')" }, { "kontr_skrot", "k.skrot" },
+            { "data_splaty", "coalesce(CASE WHEN r.splacona = 'T' THEN r.data_splaty END, date '0001-01-01')" }, { "kontr_skrot", "k.skrot" },
             { "kontr_fiks", "k.konto_fk" }, { "kontr_nip", "k.nip" }, { "numer_przewozowy", "r.numer_przewozowy" }
         };
 

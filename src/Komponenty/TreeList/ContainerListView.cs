@@ -79,7 +79,7 @@ namespace SelroTro.Komponenty.TreeList
         public int VScrollBarValue { get { return przesuniecie; } set { przesuniecie = Math.Max(0, value); Zmiana(); } }
 
         /// <summary>
-        /// Pole, którego tekst filtruje wiersze główne (widoczne te, które go zawierają).
+        /// Pole, którego tekst filtruje wiersze główne (widoczne te, których widoczna kolumna go zawiera).
         /// </summary>
         public FilterTextBox FilterTextBox
         {
@@ -141,7 +141,7 @@ namespace SelroTro.Komponenty.TreeList
         private bool PasujeDoFiltra(ContainerListViewItem item)
         {
             string tekst = filterTextBox == null ? "" : filterTextBox.Text;
-            return tekst == "" || item.SubItems.Teksty.Any(t => t.IndexOf(tekst, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            return tekst == "" || WidoczneKolumny.Any(k => item.SubItems[k.Index].Text.IndexOf(tekst, StringComparison.CurrentCultureIgnoreCase) >= 0);
         }
 
         private void Filtr_TextChanged(object sender, EventArgs e)
@@ -561,7 +561,7 @@ namespace SelroTro.Komponenty.TreeList
             List<ContainerListViewItem> lista = Wiersze;
             int i = zaznaczony == null ? -1 : lista.IndexOf(zaznaczony);
             int cel = i;
-            bool pierwszy = i <= 0, ostatni = i == lista.Count - 1;
+            bool pierwszy = lista.Count > 0 && i <= 0, ostatni = lista.Count > 0 && i == lista.Count - 1;
             switch (e.KeyCode)
             {
                 case Keys.Home: if (Stronicowanie) { ZglosZmianeStrony(e); return; } cel = 0; break;
@@ -583,7 +583,10 @@ namespace SelroTro.Komponenty.TreeList
                     break;
                 case Keys.Space:
                     if (CheckedListView && zaznaczony != null && zaznaczony.Level == 1)
+                    {
                         zaznaczony.CheckBoxState = zaznaczony.CheckBoxState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
+                        e.SuppressKeyPress = true;
+                    }
                     break;
             }
             if (cel != i && cel >= 0 && cel < lista.Count)

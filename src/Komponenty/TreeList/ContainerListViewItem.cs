@@ -93,7 +93,10 @@ namespace SelroTro.Komponenty.TreeList
 
     public class ContainerListViewSubItem
     {
-        public string Text { get; set; } = "";
+        private string text = "";
+        internal ContainerListViewItem Wiersz;
+
+        public string Text { get { return text; } set { text = value; Wiersz?.ListView?.Invalidate(); } }
     }
 
     /// <summary>
@@ -102,19 +105,20 @@ namespace SelroTro.Komponenty.TreeList
     public class ContainerListViewSubItemCollection
     {
         private readonly List<ContainerListViewSubItem> lista = new List<ContainerListViewSubItem>();
+        private readonly ContainerListViewItem wiersz;
+
+        internal ContainerListViewSubItemCollection(ContainerListViewItem wiersz) { this.wiersz = wiersz; }
 
         public ContainerListViewSubItem this[int index]
         {
             get
             {
-                while (lista.Count <= index) lista.Add(new ContainerListViewSubItem());
+                while (lista.Count <= index) lista.Add(new ContainerListViewSubItem { Wiersz = wiersz });
                 return lista[index];
             }
         }
 
         public int Count { get { return lista.Count; } }
-
-        internal IEnumerable<string> Teksty { get { return lista.Select(s => s.Text); } }
     }
 
     public class ContainerListViewItem
@@ -125,7 +129,7 @@ namespace SelroTro.Komponenty.TreeList
 
         public ContainerListViewItem(string text)
         {
-            SubItems = new ContainerListViewSubItemCollection();
+            SubItems = new ContainerListViewSubItemCollection(this);
             Items = new ContainerListViewItemCollection(null, this);
             Text = text;
         }
