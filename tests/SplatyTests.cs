@@ -270,8 +270,9 @@ namespace SelroTro.Rozliczenia.Tests
         public void UsuniecieSplatyPrzywracaStatusDokumentu()
         {
             int dok = Dokument(kontr, "FV/1", 100);
-            new SelroTro.ObiektyDanych.CLSplata(40, 'N', DateTime.Today).ZapiszSplate(dok, 1, false, 1);
+            new SelroTro.ObiektyDanych.CLSplata(40, 'N', DateTime.Today.AddDays(-3)).ZapiszSplate(dok, 1, false, 1);
             new SelroTro.ObiektyDanych.CLSplata(60, 'N', DateTime.Today).ZapiszSplate(dok, 1, true, 1);
+            Func<object> dataSplaty = () => CLBaza.Skalar("SELECT data_splaty FROM rozliczenia WHERE wierz_id = @p0", dok);
             FmRozliczenia f = OtworzModul();
             Pole<RadioButton>(f, "rbSplacone").Checked = true;
             ContainerListViewItem item = Lista(f).Items.Single();
@@ -281,13 +282,21 @@ namespace SelroTro.Rozliczenia.Tests
             Assert.Equal("Czy chcesz usunąć spłate   60.00 dokumentu FV/1", Komunikaty.Single());
             Assert.Equal("C 40.00", Status(dok));
             Assert.Equal("S", (string)CLBaza.Skalar("SELECT status FROM splaty WHERE wartosc = 60"));
+            Assert.Equal(DateTime.Today.AddDays(-3), dataSplaty());
 
             Pole<CheckBox>(f, "cbSplaconeCzesciowe").Checked = true;
+            item = Lista(f).Items.Single();
+            item.Expand();
+            item.Items[1].ZaznaczItem();
+            ZOdpowiedziami(() => Kliknij(f, "btUsunSplate_Click"), Odpowiedz(DialogResult.Yes));
+            Assert.Equal("C 40.00", Status(dok));
+
             item = Lista(f).Items.Single();
             item.Expand();
             item.Items[0].ZaznaczItem();
             ZOdpowiedziami(() => Kliknij(f, "btUsunSplate_Click"), Odpowiedz(DialogResult.Yes));
             Assert.Equal("N 0.00", Status(dok));
+            Assert.Equal(DBNull.Value, dataSplaty());
         }
 
         [Fact]
@@ -295,12 +304,20 @@ namespace SelroTro.Rozliczenia.Tests
         {
             int dok = Dokument(kontr, "FV/1", 100);
             int zob = Dokument(kontr, "FZ/1", 5000, rodzaj: 'Z', rodzajDok: "D");
+            int bezKasy = Dokument(kontr, "FV/2", 50, 20);
             CLBaza.Wykonaj("DELETE FROM kasy");
             FmRozliczenia f = OtworzModul();
             Lista(f).Items[0].ZaznaczItem();
             ZOdpowiedziami(() => Kliknij(f, "btSplata_Click"), Sposob(2), Odpowiedz(DialogResult.OK));
             Assert.Equal("Nie można wystawić dokumentu kasowego: brak kasy stanowiskowej i kasy w bieżącej filii", Komunikaty.Last());
             Assert.Equal("N 0.00", Status(dok));
+
+            // gotówka bez aktualizacji kasy: spłata zapisana, dokument kasowy nie powstaje
+            CLBaza.Wykonaj("INSERT INTO sposoby_platnosci VALUES (6, 'Gotówka bez kasy', 'T', 'N', 'N', 'N')");
+            Lista(f).Items.First(i => i.Id == bezKasy).ZaznaczItem();
+            ZOdpowiedziami(() => Kliknij(f, "btSplata_Click"), Sposob(6), Odpowiedz(DialogResult.OK));
+            Assert.Equal("T 50.00", Status(bezKasy));
+            Assert.Equal("", DokumentyKasowe());
 
             CLBaza.Wykonaj("INSERT INTO kasy (kasa_id, filia_id, nazwa, stan) VALUES (1, 1, 'Kasa', 1000)");
             Pole<TabControl>(f, "tcRozliczenia").SelectedIndex = 1;

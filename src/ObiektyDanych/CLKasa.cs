@@ -72,11 +72,12 @@ namespace SelroTro.ObiektyDanych
 
         /// <summary>
         /// pierwszy otwiera nowy dokument serii (numer seria/kolejny/rok), każde wywołanie dodaje do niego pozycję
-        /// i zmienia stan kasy o kwotę ze znakiem; zwraca numer dokumentu.
+        /// i zmienia stan kasy o kwotę ze znakiem; zwraca numer dokumentu, a bez kasy nie wystawia niczego i zwraca "".
         /// </summary>
         private static string Wystaw(string seria, int znak, int doksp_id, string numer, decimal kwota, int uzyt_id, int kontr_id, bool pierwszy, bool aktPov, int filia_id)
         {
             object kasa = KasaFilii(filia_id);
+            if (kasa is DBNull) return "";
             if (pierwszy || !otwarteDokumenty.ContainsKey(seria))
             {
                 otwarteDokumenty[seria] = Convert.ToInt32(CLBaza.Skalar(

@@ -69,16 +69,19 @@ namespace SelroTro.ObiektyDanych
         }
 
         /// <summary>
-        /// Oznacza spłatę jako skasowaną ('S') i nadaje dokumentowi podany status spłaty.
+        /// Oznacza spłatę jako skasowaną ('S') i nadaje dokumentowi podany status spłaty oraz datę ostatniej
+        /// pozostałej spłaty; spłata już skasowana niczego nie zmienia.
         /// </summary>
         public bool UsunSplate(int wierz_id, char splacona)
         {
             try
             {
-                return CLBaza.Wykonaj(
-                    "UPDATE splaty SET status = 'S' WHERE splata_id = @p0 AND status <> 'S'; " +
-                    "UPDATE rozliczenia SET splacona_kwota = splacona_kwota - @p2, splacona = @p3 WHERE wierz_id = @p1",
-                    Splata_id, wierz_id, Wartosc, splacona) > 0;
+                CLBaza.Wykonaj(
+                    "WITH s AS (UPDATE splaty SET status = 'S' WHERE splata_id = @p0 AND status <> 'S' RETURNING splata_id) " +
+                    "UPDATE rozliczenia SET splacona_kwota = splacona_kwota - @p2, splacona = @p3, data_splaty = (SELECT data_splaty FROM splaty " +
+                    "WHERE wierz_id = @p1 AND status <> 'S' AND splata_id <> @p0 ORDER BY splata_id DESC LIMIT 1) WHERE wierz_id = @p1 AND EXISTS (SELECT 1 FROM s)",
+                    Splata_id, wierz_id, Wartosc, splacona);
+                return true;
             }
             catch (Exception)
             {
