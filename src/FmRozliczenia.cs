@@ -179,6 +179,13 @@ namespace SelroTro.Rozliczenia
                 konstruktor = false;
 
                 this.edWplaconaKwota.KeyPress += new KeyPressEventHandler(this.edWplaconaKwota_KeyPress);
+                // Mono lays a ToolStripTextBox out as wide as its text (an empty box is 0 px) and an open
+                // drop-down takes Enter's KeyDown, so only KeyUp reaches tsedZwlokaIle.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    this.edWplaconaKwota.TextBox.MinimumSize = new Size(this.edWplaconaKwota.Size.Width, 0);
+                    this.tsedZwlokaIle.KeyUp += new KeyEventHandler(this.tsedZwlokaIle_KeyDown);
+                }
 
                 Odswiez();
             }

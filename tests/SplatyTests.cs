@@ -210,6 +210,7 @@ namespace SelroTro.Rozliczenia.Tests
             FmRozliczenia f = OtworzModul();
             WybierzKontrahenta(f, "ALFA");
             Kliknij(f, "btWszystkie_Click");
+            Assert.Equal(150, Pole<ToolStripTextBox>(f, "edWplaconaKwota").TextBox.Width);
             Pole<ToolStripTextBox>(f, "edWplaconaKwota").Text = "500";
             ZOdpowiedziami(() => Kliknij(f, "btSplataKwoty_Click"), Sposob(1));
             Assert.Equal(new[] { "T 1000.00", "C 500.00" }, new[] { Status(a), Status(b) });
