@@ -2534,6 +2534,7 @@ namespace SelroTro.Rozliczenia
             {
                 if (!btKontekstFilii.Checked)
                 {
+                    btKontekstFilii.Checked = true;
                     UstawKontekstFilii();
                 }
             }

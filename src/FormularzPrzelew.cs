@@ -9,6 +9,9 @@ namespace SelroTro.Rozliczenia
     public class FormularzPrzelew
     {
         private PrintDocument pdWydruk;
+        // Under Mono the letters of names and titles are drawn unclipped: the top of an accented capital
+        // reaches above its 21-unit cell there and was cut off. Elsewhere the default format (null) stays.
+        private static readonly StringFormat FormatLitery = Type.GetType("Mono.Runtime") != null ? new StringFormat(StringFormatFlags.NoClip) : null;
         
         public string sNazwaOdbiorcy = "";
         public string sNrRachunkuOdbiorcy = "";
@@ -90,6 +93,8 @@ namespace SelroTro.Rozliczenia
         public void PodgladWydruku()
         {
             pdWydruk.DocumentName = "Wydruk formularza";
+            // Mono's preview leaves its own PrintController on the document; Drukuj needs the one from before.
+            PrintController kontroler = pdWydruk.PrintController;
             PrintPreviewDialog ppPreviewDlg = new PrintPreviewDialog();
             // The preview renders through the same PrintPage handler, so it shows exactly what
             // Drukuj would print.
@@ -97,6 +102,7 @@ namespace SelroTro.Rozliczenia
             ppPreviewDlg.Name = "Podgląd wydruku formularza";
             ppPreviewDlg.ShowDialog();
             ppPreviewDlg.Dispose();
+            pdWydruk.PrintController = kontroler;
             // The document is disposed after a single preview or print.
             pdWydruk.Dispose();
         }
@@ -934,7 +940,7 @@ namespace SelroTro.Rozliczenia
             SolidBrush Pedz43 = new SolidBrush(System.Drawing.Color.Black);
             Font Font1 = new Font("Times", 14, FontStyle.Regular);
             for (int i = 0; i < NazwaOdbiorcy.Length; i++)
-                Graf.DrawString(NazwaOdbiorcy.Substring(i, 1), Font1, Pedz43, oRambloki1[i]);
+                Graf.DrawString(NazwaOdbiorcy.Substring(i, 1), Font1, Pedz43, oRambloki1[i], FormatLitery);
 
 
             // Spaces are removed so every cell holds a digit. A number of 26 characters or fewer
@@ -1016,7 +1022,7 @@ namespace SelroTro.Rozliczenia
             SolidBrush Pedz46 = new SolidBrush(System.Drawing.Color.Black);
             Font Font4 = new Font("Times", 14, FontStyle.Regular);
             for (int i = 0; i < NazwaZlec.Length; i++)
-                Graf.DrawString(NazwaZlec.Substring(i, 1), Font4, Pedz46, oRambloki5[i]);
+                Graf.DrawString(NazwaZlec.Substring(i, 1), Font4, Pedz46, oRambloki5[i], FormatLitery);
 
 
             // The title follows the same rules. Its second line is 22 high, so it ends at 332,
@@ -1028,7 +1034,7 @@ namespace SelroTro.Rozliczenia
             SolidBrush Pedz47 = new SolidBrush(System.Drawing.Color.Black);
             Font Font6 = new Font("Times", 14, FontStyle.Regular);
             for (int i = 0; i < Tytulem.Length; i++)
-                Graf.DrawString(Tytulem.Substring(i, 1), Font6, Pedz47, oRambloki6[i]);
+                Graf.DrawString(Tytulem.Substring(i, 1), Font6, Pedz47, oRambloki6[i], FormatLitery);
 
 
             return Gotowe;

@@ -87,7 +87,7 @@ namespace SelroTro.Rozliczenia.Tests
                     Assert.Equal("PL61109010140000071219812874", Kontrolka<Label>(okno, "labNrRachFilii").Text);
                     Assert.Equal("ALFA sp. z o.o.", Kontrolka<Label>(okno, "labNazwaKontr").Text);
                     Assert.Equal("27 1140 2004 0000 3002 0135 5387", Kontrolka<Label>(okno, "labNrRachKontr").Text);
-                    Kontrolka<TextBox>(okno, "tbTytulem").Text = "Zapłata za faktury FV/1 i FV/2 z listy rozliczeń kontrahenta ALFA";
+                    Kontrolka<TextBox>(okno, "tbTytulem").Text = "Źródło wpłaty: faktury FV/1 i FV/2 z listy rozliczeń kontrahenta ALFA";
                     Assert.Equal(54, Kontrolka<TextBox>(okno, "tbTytulem").Text.Length);
                     podpis = okno.Controls.Find("gbParamWydruku", true)[0].Text;
                     Kontrolka<Button>(okno, "butUstawienia").PerformClick();
@@ -98,7 +98,7 @@ namespace SelroTro.Rozliczenia.Tests
                     podpisPoUstawieniach = okno.Controls.Find("gbParamWydruku", true)[0].Text;
                     Kontrolka<Button>(okno, "butPodglad").PerformClick();
                 },
-                zPodgladu => { zPodgladu.Refresh(); podglad = true; zPodgladu.Close(); },
+                zPodgladu => { for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(50); } podglad = true; zPodgladu.Close(); },
                 okno => { Kontrolka<Button>(okno, "butDrukuj").PerformClick(); okno.Close(); });
             Assert.Equal("Parametry wydruku na PDF", podpis);
             Assert.Equal("Parametry wydruku na PDF", podpisPoUstawieniach);
@@ -108,6 +108,7 @@ namespace SelroTro.Rozliczenia.Tests
             NazwaOdbiorcy.Offset(0, 500);
             Assert.True(Piksele(wydruk, NazwaOdbiorcy, Czarny) > 100);
             Assert.True(Piksele(wydruk, RachunekNadawcy, Czarny) > 100);
+            Assert.True(Piksele(wydruk, new Rectangle(93, 296, 580, 7), Czarny) > 0, "kreski nad Ź i Ó tytułu");
             Assert.Empty(Komunikaty);
         }
 

@@ -98,5 +98,16 @@ namespace SelroTro.Rozliczenia.Tests
             Assert.True(Pole<CheckBox>(f, "cbSplaconeCzesciowe").Checked);
             Assert.Equal(new[] { "FV/3" }, Lista(f).Items.Select(i => i.Text));
         }
+
+        [Fact]
+        public void StartZParametremFPokazujeWszystkieFilie()
+        {
+            int k = Kontrahent("ALFA");
+            Dokument(k, "FV/1", 10, 1);
+            Dokument(k, "O/1", 10, 2, filia: Sql("INSERT INTO filie (skrot, nazwa) VALUES ('ODDZIAL', 'Oddział') RETURNING filia_id"));
+            FmRozliczenia f = Program.UtworzModul(new[] { k.ToString(), "f" });
+            Assert.True(Pole<ToolStripButton>(f, "btKontekstFilii").Checked);
+            Assert.Equal(new[] { "FV/1", "O/1" }, Lista(f).Items.Select(i => i.Text).OrderBy(t => t));
+        }
     }
 }
