@@ -118,6 +118,7 @@ namespace SelroTro.Rozliczenia
             this.Controls.Add(this.btAnuluj);
             this.Controls.Add(this.btWybierz);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FmFormaSplaty";

@@ -64,6 +64,8 @@ namespace SelroTro.Rozliczenia
             // The document's method is preselected only when it is still offered. Otherwise the
             // first entry stays selected.
             if (nrSposobuPlatnosciZDokumentu > 0 && displayValues.ContainsKey(nrSposobuPlatnosciZDokumentu)) cbSposobPlatnosciFA.SelectedValue = nrSposobuPlatnosciZDokumentu;
+            // The date lock follows the method shown at the start, as it does after a user's choice.
+            if (btWybierz.Enabled) UstawEdycjeDaty();
         }
 
         public CLRozliczenia.RodzajSplaty ZwrocRodzajSplaty()
@@ -111,7 +113,7 @@ namespace SelroTro.Rozliczenia
             }
             if (e.KeyCode == Keys.Return)
             {
-                btWybierz_Click(null, null);
+                btWybierz.PerformClick();
             }
         }
 

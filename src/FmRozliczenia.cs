@@ -1248,7 +1248,9 @@ namespace SelroTro.Rozliczenia
                     {
                         KontrId = 0;
                         this.KontrSkrot = "";
+                        btKontrahent.Checked = false;
                         UstawKontrahenta();
+                        WczytajStrone(Strona.Pierwsza);
                         return;
                     }
                     else
@@ -1759,8 +1761,9 @@ namespace SelroTro.Rozliczenia
             }
 
 
-            // The card lists are filled on every repayment, whatever the payment method;
-            // WystwaDokKasowy uses them only when CLOgolne.KasaPolcard is set.
+            // The card lists are filled only for a cash repayment with CLOgolne.KasaPolcard set, the
+            // only case in which WystwaDokKasowy issues and empties them.
+            if (rodzaSpl != CLRozliczenia.RodzajSplaty.Wszystkie || !CLOgolne.KasaPolcard) return true;
             if (wierzytelnosc.Rodzaj_Dok == "{")  //traktuje kompensatę zgodną z wytycznymi sprzedawcy firmy, wyt: wszystkie dokumenty przy kompensacie przeksztalca w FS, co znaczy ze są płatne gotowką, ew przelewem
             {
                 if (wierzytelnosc.Wartosc > 0)
@@ -1987,8 +1990,7 @@ namespace SelroTro.Rozliczenia
 
             }
 
-            // Without card cash desk handling the card lists are never emptied, so their entries
-            // stay for the life of the form.
+            // Without card cash desk handling the card lists stay empty.
             if (!CLOgolne.KasaPolcard)
             {
                 return;

@@ -42,6 +42,7 @@ namespace SelroTro.Rozliczenia
             // btGeneruj has no DialogResult, so this dialog stays open after the preview closes
             // and can generate again.
             form.ShowDialog();
+            form.Dispose();
         }
     }
 }

@@ -115,8 +115,9 @@ namespace SelroTro.Rozliczenia
                 // Print raises PrintPage once, because HasMorePages is always false.
                 pdWydruk.Print();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             pdWydruk.Dispose();
         }
@@ -138,9 +139,9 @@ namespace SelroTro.Rozliczenia
                 graf.ScaleTransform(3, 3);
             }
 
-            // The whole form is drawn on a single page. The bool result of DrukujPoleceniePrzelewu
-            // is not used here.
-            DrukujPoleceniePrzelewu(graf, 
+            // The whole form is drawn on a single page. A form that fails its checks cancels the print;
+            // Mono still sends the page, and it stays blank.
+            PPEArgs.Cancel = !DrukujPoleceniePrzelewu(graf, 
                                     sNazwaOdbiorcy, 
                                     sNrRachunkuOdbiorcy, 
                                     dKwota, 
@@ -150,7 +151,7 @@ namespace SelroTro.Rozliczenia
                                     sWplataPrzelew);
             if (strona != null)
             {
-                PPEArgs.Graphics.DrawImage(strona, PPEArgs.PageBounds);
+                if (!PPEArgs.Cancel) PPEArgs.Graphics.DrawImage(strona, PPEArgs.PageBounds);
                 graf.Dispose();
                 strona.Dispose();
             }
@@ -181,11 +182,11 @@ namespace SelroTro.Rozliczenia
             Graf.TranslateTransform(0, 30);
             // Both copies get the same data. Only NrFormularza differs, and it selects the side
             // label "1" for the bank or any other value for the payer.
-            DrukujPrzelew(Graf, NazwaOdbiorcy, NrRachunkuOdb, Kwota, NrRachunkuZlec, NazwaZlec, Tytulem, "1", WplataPrzelew);
+            Gotowe = DrukujPrzelew(Graf, NazwaOdbiorcy, NrRachunkuOdb, Kwota, NrRachunkuZlec, NazwaZlec, Tytulem, "1", WplataPrzelew);
             Graf.TranslateTransform(0, 500);
-            // The return value of the first copy is not read. If validation fails, the second copy
-            // is still drawn and shows the same message box again.
-            DrukujPrzelew(Graf, NazwaOdbiorcy, NrRachunkuOdb, Kwota, NrRachunkuZlec, NazwaZlec, Tytulem, "2", WplataPrzelew);
+            // When the first copy fails its checks, the second is not drawn and its message is not
+            // shown again.
+            if (Gotowe) Gotowe = DrukujPrzelew(Graf, NazwaOdbiorcy, NrRachunkuOdb, Kwota, NrRachunkuZlec, NazwaZlec, Tytulem, "2", WplataPrzelew);
             return Gotowe;
         }
 

@@ -138,10 +138,11 @@ namespace SelroTro.Rozliczenia.Tests
 
             Pole<ContainerListView>(f, "clvRozliczeniaSplata").Items[1].ZaznaczItem();
             Kliknij(f, "btUsun_Click");
+            string[] przed = Pdfy();
             ZOdpowiedziami(() => Kliknij(f, "btDrukFormularz_Click"),
-                okno => Kontrolka<Button>(okno, "butDrukuj").PerformClick(), Odpowiedz(DialogResult.OK), Odpowiedz(DialogResult.OK), okno => okno.Close());
-            Assert.Equal("Nieprawidłowy numer rachunku nadawcy.", Komunikaty[1]);
-            Assert.Equal("Nieprawidłowy numer rachunku nadawcy.", Komunikaty[2]);
+                okno => Kontrolka<Button>(okno, "butDrukuj").PerformClick(), Odpowiedz(DialogResult.OK), okno => okno.Close());
+            Assert.Equal(new[] { "Nieprawidłowa kwota do przelewu.", "Nieprawidłowy numer rachunku nadawcy." }, Komunikaty);
+            Assert.Equal(0, Piksele(NowyWydruk(przed), NazwaOdbiorcy, Czarny));
         }
 
         [Theory]

@@ -59,6 +59,20 @@ namespace SelroTro.Rozliczenia.Tests
         }
 
         [Fact]
+        public void RozliczenieKartGotowkaObejmujeTylkoSplatyGotowkowe()
+        {
+            CLBaza.Wykonaj("UPDATE parametry SET wartosc = 'T' WHERE klucz = 'KasaPolcard'");
+            int przelew = Dokument(kontr, "FV/1", 300);
+            Dokument(kontr, "FV/2", 100, 20);
+            FmRozliczenia f = OtworzModul();
+            Lista(f).Items.First(i => i.Id == przelew).ZaznaczItem();
+            ZOdpowiedziami(() => Kliknij(f, "btSplata_Click"), Sposob(1));
+            Lista(f).Items.Single().ZaznaczItem();
+            ZOdpowiedziami(() => Kliknij(f, "btSplata_Click"), Sposob(2), Odpowiedz(DialogResult.OK), Odpowiedz(DialogResult.OK));
+            Assert.Equal("KP/1/" + Rok + ":FV/2=100.00; KPK/1/" + Rok + ":FV/2=100.00", DokumentyKasowe());
+        }
+
+        [Fact]
         public void ZobowiazaniaGotowkaWystawiaKWAPrzelewemPlikElixir()
         {
             CLBaza.Wykonaj("UPDATE parametry SET wartosc = 'T' WHERE klucz = 'AutomatyczneGenerowanieEliksir'");
@@ -95,6 +109,7 @@ namespace SelroTro.Rozliczenia.Tests
             Assert.Equal(new[] { 1, 4, 5 }, sposoby(new FmFormaSplaty(false, false, 0, 500)));
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, sposoby(new FmFormaSplaty(false, false, 0, 100)));
             Assert.Equal(new[] { 1, 4, 5 }, sposoby(new FmFormaSplaty(false, true, 0, 10)));
+            Assert.False(Kontrolka<DateTimePicker>(new FmFormaSplaty(false, false, 2, 10), "edData").Enabled);
             CLBaza.Wykonaj("DELETE FROM prawa WHERE kod IN ('RSK', 'RSP')");
             Assert.Equal(new[] { 3 }, sposoby(new FmFormaSplaty(false, false, 0, 10)));
         }
