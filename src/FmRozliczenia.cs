@@ -1356,8 +1356,8 @@ namespace SelroTro.Rozliczenia
                         CLKasaKomunikat kk = CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(nrSposobuPlatnosci);
                         if (!kk.Status)
                         {
-                            CLKomunikaty klo = new CLKomunikaty();
-                            klo.Blad(String.Format(klo.ZwrocTekst(1411), kk.Komunikat));
+                            CLKomunikaty komunikaty = new CLKomunikaty();
+                            komunikaty.Blad(String.Format(komunikaty.ZwrocTekst(1411), kk.Komunikat));
                             return;
                         }
                     }
@@ -1396,9 +1396,9 @@ namespace SelroTro.Rozliczenia
                                 int idCal = CLListaFilii.DajIdCentrali(false);
                                 var slow = CLListaFilii.ZwrocSlownikIdFilia(false);
                                 CLNFilia charakFilii = slow[idCal];
-                                PlatnoscElixir echarak = new PlatnoscElixir(kontrID, DateTime.Now);
-                                echarak.DodajFaktureDoPrzelewu(new DaneFakturyDoPrzelewu() { NrFaktury = rozl.FaktDostawcy, WartoscPlatnosci = rozl.Wartosc - rozl.Splacona_kwota });
-                                echarak.ZapiszPlikElixir();
+                                PlatnoscElixir platnoscElixir = new PlatnoscElixir(kontrID, DateTime.Now);
+                                platnoscElixir.DodajFaktureDoPrzelewu(new DaneFakturyDoPrzelewu() { NrFaktury = rozl.FaktDostawcy, WartoscPlatnosci = rozl.Wartosc - rozl.Splacona_kwota });
+                                platnoscElixir.ZapiszPlikElixir();
                             }
                         }
                     }
@@ -1698,13 +1698,13 @@ namespace SelroTro.Rozliczenia
         /// <returns></returns>
         private bool SplacWierzytelnosc(CLRozliczenia wierzytelnosc, decimal wartosc, decimal nadplata_wyk, DateTime dataSpl, int nrSposobuPlatnosci)
         {
-            bool t = false;
+            bool calkowita = false;
             // The repayment is marked full when its absolute value reaches the absolute
             // outstanding balance, so it works for negative documents too. Example: balance -80.00
             // and payment -80.00 give true.
             if (Math.Abs(wartosc) >= Math.Abs((wierzytelnosc.Wartosc - wierzytelnosc.Splacona_kwota)))
             {
-                t = true;
+                calkowita = true;
             }
 
             CLSplata spl = new CLSplata(wartosc, 'N', dataSpl);
@@ -1713,7 +1713,7 @@ namespace SelroTro.Rozliczenia
             // below.
             if (spl.Wartosc != 0)  //Sprawdzam czy kwota szpłaty jest różna od 0, moze być tak (obrona płatnosci) że pierwszy dokument uzupełnia kwote całej wierzytelnosci
             {
-                if (!spl.ZapiszSplate(wierzytelnosc.Wierz_id, wierzytelnosc.Kurs, t, nrSposobuPlatnosci))
+                if (!spl.ZapiszSplate(wierzytelnosc.Wierz_id, wierzytelnosc.Kurs, calkowita, nrSposobuPlatnosci))
                 {
                     Teksty.Blad(532);
                     return false;
@@ -1846,8 +1846,8 @@ namespace SelroTro.Rozliczenia
                 CLKasaKomunikat kk = CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(nrSposobuPlatnosci);
                 if (!kk.Status)
                 {
-                    CLKomunikaty klo = new CLKomunikaty();
-                    klo.Blad(String.Format(klo.ZwrocTekst(1411), kk.Komunikat));
+                    CLKomunikaty komunikaty = new CLKomunikaty();
+                    komunikaty.Blad(String.Format(komunikaty.ZwrocTekst(1411), kk.Komunikat));
                     return;
                 }
             }
@@ -2128,8 +2128,8 @@ namespace SelroTro.Rozliczenia
                 CLKasaKomunikat kk = CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(nrSposobuPlatnosci);
                 if (!kk.Status)
                 {
-                    CLKomunikaty klo = new CLKomunikaty();
-                    klo.Blad(String.Format(klo.ZwrocTekst(1411), kk.Komunikat));
+                    CLKomunikaty komunikaty = new CLKomunikaty();
+                    komunikaty.Blad(String.Format(komunikaty.ZwrocTekst(1411), kk.Komunikat));
                     return;
                 }
             }
@@ -2821,13 +2821,13 @@ namespace SelroTro.Rozliczenia
             FmUwzglednienieKorekt fk = new FmUwzglednienieKorekt();
             fk.ShowDialog();
             // Document types the dialog marks as not included are left out of the payment demand.
-            List<string> uwzgledniane = fk.NieUwzgledniane.Split('|').ToList();
+            List<string> nieUwzgledniane = fk.NieUwzgledniane.Split('|').ToList();
 
             foreach (ContainerListViewItem lvi in clvRozliczeniaSplata.Items)
             {
                 var rozliczenie = lvi.Tag as CLRozliczenia;
                 if (rozliczenie == null) continue;
-                if (uwzgledniane.Contains(rozliczenie.Rodzaj_Dok)) continue;
+                if (nieUwzgledniane.Contains(rozliczenie.Rodzaj_Dok)) continue;
 
                 TimeSpan ts = DateTime.Now.Date - rozliczenie.TerminPlatnosci.Date;
                 int zwloka = (int)ts.TotalDays;
@@ -2852,8 +2852,8 @@ namespace SelroTro.Rozliczenia
         {
             if (!czyTabIstnieje)
             {
-                CLKomunikaty klo = new CLKomunikaty();                
-                klo.Informacja(Teksty.ZwrocTekst(2214));
+                CLKomunikaty komunikaty = new CLKomunikaty();                
+                komunikaty.Informacja(Teksty.ZwrocTekst(2214));
                 this.Close();
             }
         }

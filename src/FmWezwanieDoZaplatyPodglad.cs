@@ -59,8 +59,8 @@ namespace SelroTro.Rozliczenia
                 stopka.AppendLine();
             }
 
-            // A blank fax is sent as a single space, never as empty or null. TrimEnd with an empty
-            // array strips trailing whitespace, which drops the line break after the last note.
+            // A blank fax is sent as a single space, never as empty or null. TrimEnd strips
+            // trailing whitespace, which drops the line break after the last note.
             var firmaDane = new List<WezwanieDoZaplatyFirma>
             {
                 new WezwanieDoZaplatyFirma
@@ -76,14 +76,14 @@ namespace SelroTro.Rozliczenia
                     DataSporzadzenia = DateTime.Now.ToShortDateString(),
                     Email = danePodmiotuGosp.Kontakt.AdresEmail,
                     Fax = string.IsNullOrWhiteSpace(danePodmiotuGosp.Kontakt.Fax) ? " " : danePodmiotuGosp.Kontakt.Fax,
-                    Stopka = stopka.ToString().TrimEnd(new char[0])
+                    Stopka = stopka.ToString().TrimEnd()
                 }
             };
 
             // The name is looked up by the customer's currency number. ZwrocWartoscSlownie repeats
             // the same lookup, so the two must stay in step.
             string nazwaWaluty = Waluty.ZwrocNazwyWalut()[_wybranyKontrahent.Nr_waluty];
-            var nipper = new List<WezwanieDoZaplatyKontrahent>(){ new WezwanieDoZaplatyKontrahent() { 
+            var kontrahentDane = new List<WezwanieDoZaplatyKontrahent>(){ new WezwanieDoZaplatyKontrahent() { 
                     KodPocztowy = _wybranyKontrahent.Kod,
                     Miejscowosc = _wybranyKontrahent.Miejscowosc,
                     Nip = _wybranyKontrahent.Nip,
@@ -93,20 +93,19 @@ namespace SelroTro.Rozliczenia
                 }
             };
 
-            List<WezwanieDoZaplatyDokument> dokument = _pozycje;
             // This drops the designer's placeholder sources, so each name is registered only once,
             // with the real lists.
             rvrPodglad.LocalReport.DataSources.Clear();
 
             // The names dsKontrahent, dsFirma and dsDokument must match the datasets in the report
             // definition.
-            ReportDataSource ds = new ReportDataSource("dsKontrahent", nipper);
+            ReportDataSource ds = new ReportDataSource("dsKontrahent", kontrahentDane);
             rvrPodglad.LocalReport.DataSources.Add(ds);
 
             ds = new ReportDataSource("dsFirma", firmaDane);
             rvrPodglad.LocalReport.DataSources.Add(ds);
 
-            ds = new ReportDataSource("dsDokument", dokument);
+            ds = new ReportDataSource("dsDokument", _pozycje);
             rvrPodglad.LocalReport.DataSources.Add(ds);
 
             string slownie = ZwrocWartoscSlownie();
@@ -121,10 +120,10 @@ namespace SelroTro.Rozliczenia
         {
             // The total due is the sum of KwotaZalegla over all positions, e.g. 120.50 + 79.50 =
             // 200.00. An empty list gives 0.
-            decimal separatorDziesietny = _pozycje.Sum(pozycja => pozycja.KwotaZalegla);
+            decimal kwotaZalegla = _pozycje.Sum(pozycja => pozycja.KwotaZalegla);
             string nazwaWaluty = Waluty.ZwrocNazwyWalut()[_wybranyKontrahent.Nr_waluty];
 
-            return CLWartoscSlownie.WartoscSlownie(separatorDziesietny, nazwaWaluty);
+            return CLWartoscSlownie.WartoscSlownie(kwotaZalegla, nazwaWaluty);
         }
 
         private void btZamknij_Click(object sender, EventArgs e)
