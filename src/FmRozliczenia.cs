@@ -162,7 +162,7 @@ namespace SelroTro.Rozliczenia
                 rodzajRozl = CLRozliczenia.RodzajRozliczenia.Wierzytelnosci;
                 rodzaSpl = CLRozliczenia.RodzajSplaty.Przelew;
 
-                cbSplaconeCzesciowe.Checked = (CLConfig.OdczytajWartosc("SplaconeCzesciowe") == "T") ? true : false;
+                cbSplaconeCzesciowe.Checked = CLConfig.OdczytajWartosc("SplaconeCzesciowe") == "T";
                 rBSplacone_CheckedChanged(rbNieSplacone, null);
 
 
@@ -172,7 +172,7 @@ namespace SelroTro.Rozliczenia
                 ListaDokPolcardKW = new Dictionary<CLRozliczenia, decimal>();
 
 
-                cbPosrednik.DataSource = new BindingSource(SposobPlatnosci.ZwrocSposobyPlatnosciRozliczenia(), null); ;
+                cbPosrednik.DataSource = new BindingSource(SposobPlatnosci.ZwrocSposobyPlatnosciRozliczenia(), null);
                 cbPosrednik.DisplayMember = "Value";
                 cbPosrednik.ValueMember = "Key";
 
@@ -1045,7 +1045,7 @@ namespace SelroTro.Rozliczenia
             cmiPozycje.Visible = prawoPodgladuPozycji;
             
 
-            cbPosrednik.DataSource = new BindingSource(SposobPlatnosci.ZwrocSposobyPlatnosciRozliczenia(), null); ;
+            cbPosrednik.DataSource = new BindingSource(SposobPlatnosci.ZwrocSposobyPlatnosciRozliczenia(), null);
             cbPosrednik.DisplayMember = "Value";
             cbPosrednik.ValueMember = "Key";
 
@@ -1171,7 +1171,7 @@ namespace SelroTro.Rozliczenia
             RadioButton radio = sender as RadioButton;
             if (radio.Checked)
             {
-                if ((sender as RadioButton).Name == "rbNieSplacone")
+                if (radio.Name == "rbNieSplacone")
                 {
                     cbSplaconeCzesciowe.Visible = false;
                     Splacone = 'N';
@@ -1393,9 +1393,6 @@ namespace SelroTro.Rozliczenia
                         {
                             if (CLOgolne.AutomatyczneGenerowanieEliksir)
                             {
-                                int idCal = CLListaFilii.DajIdCentrali(false);
-                                var slow = CLListaFilii.ZwrocSlownikIdFilia(false);
-                                CLNFilia charakFilii = slow[idCal];
                                 PlatnoscElixir platnoscElixir = new PlatnoscElixir(kontrID, DateTime.Now);
                                 platnoscElixir.DodajFaktureDoPrzelewu(new DaneFakturyDoPrzelewu() { NrFaktury = rozl.FaktDostawcy, WartoscPlatnosci = rozl.Wartosc - rozl.Splacona_kwota });
                                 platnoscElixir.ZapiszPlikElixir();
@@ -2374,10 +2371,6 @@ namespace SelroTro.Rozliczenia
         private void clvRozliczeniaSplata_DragOver(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
-
-            string[] formats = e.Data.GetFormats();
-            List<ContainerListViewItem> lista = (List<ContainerListViewItem>)e.Data.GetData(formats[0]);
-
         }
 
         private void clvRozliczeniaSplata_DragDrop(object sender, DragEventArgs e)
@@ -2665,7 +2658,7 @@ namespace SelroTro.Rozliczenia
 
             // The form is printed only for a positive amount; the catch retries with the other
             // decimal separator.
-            if (sumaDoSplaty == new Decimal(0.00) || sumaDoSplaty < new Decimal(0.0))
+            if (sumaDoSplaty == Decimal.Zero || sumaDoSplaty < Decimal.Zero)
             {
                 MessageBox.Show("Nieprawidłowa kwota do przelewu.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -2852,7 +2845,7 @@ namespace SelroTro.Rozliczenia
         {
             if (!czyTabIstnieje)
             {
-                CLKomunikaty komunikaty = new CLKomunikaty();                
+                CLKomunikaty komunikaty = new CLKomunikaty();
                 komunikaty.Informacja(Teksty.ZwrocTekst(2214));
                 this.Close();
             }
@@ -2937,7 +2930,7 @@ namespace SelroTro.Rozliczenia
 
             if (!string.IsNullOrEmpty(numery))
             {
-                Clipboard.SetText(numery.ToString());
+                Clipboard.SetText(numery);
             }
         }
 
