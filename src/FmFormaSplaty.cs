@@ -26,7 +26,7 @@ namespace SelroTro.Rozliczenia
             bool prawoGotowka = CLAkcja.SprawdzPrawo("RSK");
             bool prawoKarta = CLAkcja.SprawdzPrawo("RSC");
 
-            bool karta_gotowka = polcard || jest_dk ? true : false;
+            bool karta_gotowka = polcard || jest_dk;
             Dictionary<int, string> displayValues = new Dictionary<int, string>();
             foreach (KeyValuePair<int, CLSposobPlatnosci> kp in sposobyPlatnosci)
             {

@@ -204,7 +204,7 @@ namespace SelroTro.Rozliczenia
             string WplataPrzelew)
         {
             bool Gotowe = true;
-            SolidBrush Pedz1 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz1 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz1, 60, 0, 648, 457);
             Pen Linia1 = new Pen(System.Drawing.Color.FromArgb(-10519681), 0);
             Linia1.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
@@ -229,7 +229,7 @@ namespace SelroTro.Rozliczenia
             {
                 SolidBrush Pedz2 = new SolidBrush(System.Drawing.Color.FromArgb(-2679037));
                 Rectangle Prostokat2 = new Rectangle(69, 150, 16, 260);
-                SolidBrush Pedz1122 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+                SolidBrush Pedz1122 = new SolidBrush(System.Drawing.Color.White);
                 // The white strip masks the grid lines and bands drawn behind it, so the vertical
                 // title reads cleanly. It must come after the grid is drawn.
                 Graf.FillRectangle(Pedz1122, 69, 96, 12, 222);
@@ -252,7 +252,7 @@ namespace SelroTro.Rozliczenia
             {
                 SolidBrush Pedz2 = new SolidBrush(System.Drawing.Color.FromArgb(-2679037));
                 Rectangle Prostokat2 = new Rectangle(69, 150, 16, 260);
-                SolidBrush Pedz1122 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+                SolidBrush Pedz1122 = new SolidBrush(System.Drawing.Color.White);
                 Graf.FillRectangle(Pedz1122, 69, 96, 12, 222);
 
                 StringFormat VStrFormat = new StringFormat(StringFormatFlags.DirectionVertical | StringFormatFlags.DirectionRightToLeft);
@@ -271,7 +271,7 @@ namespace SelroTro.Rozliczenia
 
             SolidBrush Pedz3 = new SolidBrush(System.Drawing.Color.FromArgb(-2679037));
             Rectangle Prostokat3 = new Rectangle(680, 100, 19, 239);
-            SolidBrush Pedz2222 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz2222 = new SolidBrush(System.Drawing.Color.White);
             // Blanks the right margin under the copy label so the grid does not show through the
             // text.
             Graf.FillRectangle(Pedz2222, 683, 66, 19, 239);
@@ -311,7 +311,7 @@ namespace SelroTro.Rozliczenia
             Linia5.Dispose();
 
 
-            SolidBrush Pedz6 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz6 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz6, 395, 403, 86, 24);
             Pen Linia6 = new Pen(System.Drawing.Color.FromArgb(-2679037), 2);
             Graf.DrawRectangle(Linia6, 395, 403, 86, 24);
@@ -330,7 +330,7 @@ namespace SelroTro.Rozliczenia
             Graf.DrawLine(Linia668, 460, 403, 460, 427);
             Linia668.Dispose();
 
-            SolidBrush Pedz666 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz666 = new SolidBrush(System.Drawing.Color.White);
             // This white box is painted over the bottom band. Its position relative to the band
             // must be kept if the band moves.
             Graf.FillRectangle(Pedz666, 633, 339, 43, 28);
@@ -510,7 +510,7 @@ namespace SelroTro.Rozliczenia
             Linia32.Dispose();
 
 
-            SolidBrush Pedz19 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz19 = new SolidBrush(System.Drawing.Color.White);
             // The two small boxes hold the "W" and "P" markers. Whichever box belongs to the
             // option not chosen is crossed out further down.
             Graf.FillRectangle(Pedz19, 262, 128, 21, 20);
@@ -520,7 +520,7 @@ namespace SelroTro.Rozliczenia
             Linia33.Dispose();
 
 
-            SolidBrush Pedz20 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz20 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz20, 286, 128, 21, 20);
             Pen Linia34 = new Pen(System.Drawing.Color.FromArgb(-2679037), 2);
             Graf.DrawRectangle(Linia34, 286, 128, 21, 20);
@@ -528,7 +528,7 @@ namespace SelroTro.Rozliczenia
             Linia34.Dispose();
 
 
-            SolidBrush Pedz21 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz21 = new SolidBrush(System.Drawing.Color.White);
             // The box with dividers at 350 and 372 holds the three currency letters drawn further
             // down.
             Graf.FillRectangle(Pedz21, 329, 126, 65, 23);
@@ -552,7 +552,7 @@ namespace SelroTro.Rozliczenia
             Linia38.Dispose();
 
 
-            SolidBrush Pedz22 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz22 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz22, 92, 344, 297, 103);
             Pen Linia39 = new Pen(System.Drawing.Color.FromArgb(-2679037), 2);
             Graf.DrawRectangle(Linia39, 92, 344, 297, 103);
@@ -560,7 +560,7 @@ namespace SelroTro.Rozliczenia
             Linia39.Dispose();
 
 
-            SolidBrush Pedz23 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz23 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz23, 487, 344, 103, 103);
             Pen Linia40 = new Pen(System.Drawing.Color.FromArgb(-2679037), 2);
             Graf.DrawRectangle(Linia40, 487, 344, 103, 103);
@@ -568,7 +568,7 @@ namespace SelroTro.Rozliczenia
             Linia40.Dispose();
 
 
-            SolidBrush Pedz24 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz24 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillEllipse(Pedz24, 506, 363, 65, 65);
             Pen Linia41 = new Pen(System.Drawing.Color.FromArgb(-2679037), 0);
             Linia41.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
@@ -580,7 +580,7 @@ namespace SelroTro.Rozliczenia
             SolidBrush Pis1 = new SolidBrush(System.Drawing.Color.FromArgb(-2679037));
             Rectangle dTrAdres = new Rectangle(96, 6, 60, 12);
             
-            SolidBrush Pedz25 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz25 = new SolidBrush(System.Drawing.Color.White);
             // Each caption is drawn over a white rectangle that cuts a gap in the shaded band. The
             // rectangle must match the caption's bounds or the band shows through the text.
             Graf.FillRectangle(Pedz25, 96, 6, 60, 12);
@@ -596,7 +596,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres2 = new Rectangle(96, 41, 73, 12);
 
 
-            SolidBrush Pedz26 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz26 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz26, 96, 41, 73, 12);
 
             Font dFont4 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -610,7 +610,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres3 = new Rectangle(96, 81, 82, 10);
 
 
-            SolidBrush Pedz27 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz27 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz27, 96, 81, 82, 10);
 
             Font dFont5 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -624,7 +624,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres4 = new Rectangle(332, 114, 39, 14);
 
 
-            SolidBrush Pedz28 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz28 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz28, 332, 114, 39, 14);
 
             Font dFont6 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -638,7 +638,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres5 = new Rectangle(420, 114, 26, 12);
 
 
-            SolidBrush Pedz29 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz29 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz29, 420, 114, 26, 12);
 
             Font dFont7 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -654,7 +654,7 @@ namespace SelroTro.Rozliczenia
                 Rectangle dTrAdres6 = new Rectangle(96, 153, 140, 12);
 
 
-                SolidBrush Pedz30 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+                SolidBrush Pedz30 = new SolidBrush(System.Drawing.Color.White);
                 Graf.FillRectangle(Pedz30, 96, 153, 140, 12);
 
                 Font dFont8 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -670,7 +670,7 @@ namespace SelroTro.Rozliczenia
                 Rectangle dTrAdres7 = new Rectangle(96, 153, 180, 12);
 
 
-                SolidBrush Pedz31 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+                SolidBrush Pedz31 = new SolidBrush(System.Drawing.Color.White);
                 Graf.FillRectangle(Pedz31, 96, 153, 180, 12);
 
                 Font dFont9 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -684,7 +684,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres8 = new Rectangle(96, 188, 81, 12);
 
 
-            SolidBrush Pedz32 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz32 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz32, 96, 188, 81, 12);
 
             Font dFont10 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -698,7 +698,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres9 = new Rectangle(96, 225, 94, 12);
 
 
-            SolidBrush Pedz33 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz33 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz33, 96, 225, 94, 12);
 
             Font dFont11 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -712,7 +712,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres10 = new Rectangle(96, 262, 42, 12);
 
 
-            SolidBrush Pedz34 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz34 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz34, 96, 262, 42, 12);
 
             Font dFont12 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -726,7 +726,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres11 = new Rectangle(96, 299, 58, 12);
 
 
-            SolidBrush Pedz35 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz35 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz35, 96, 299, 58, 12);
 
             Font dFont13 = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -740,7 +740,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres12 = new Rectangle(162, 422, 166, 14);
 
 
-            SolidBrush Pedz36 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz36 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz36, 162, 422, 166, 14);
 
             Font dFont14 = new Font("Tahoma", 9, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -754,7 +754,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres13 = new Rectangle(395, 383, 32, 14);
 
 
-            SolidBrush Pedz37 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz37 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz37, 395, 383, 32, 14);
 
             Font dFont15 = new Font("Tahoma", 9, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -767,7 +767,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres14 = new Rectangle(263, 129, 18, 18);
 
 
-            SolidBrush Pedz38 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz38 = new SolidBrush(System.Drawing.Color.White);
             // The fill here is 16 square while the text rectangle is 18, so the letter can extend
             // slightly past the white area.
             Graf.FillRectangle(Pedz38, 263, 129, 16, 16);
@@ -782,7 +782,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres15 = new Rectangle(290, 129, 18, 18);
 
 
-            SolidBrush Pedz39 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz39 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz39, 290, 129, 16, 16);
 
             Font dFont17 = new Font("Tahoma", 14, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -796,7 +796,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres16 = new Rectangle(332, 126, 19, 22);
 
 
-            SolidBrush Pedz40 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz40 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz40, 330, 128, 19, 20);
 
             Font dFont18 = new Font("Tahoma", 18, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -809,7 +809,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres17 = new Rectangle(353, 126, 19, 22);
 
 
-            SolidBrush Pedz41 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz41 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz41, 351, 128, 19, 20);
 
             Font dFont19 = new Font("Tahoma", 18, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -822,7 +822,7 @@ namespace SelroTro.Rozliczenia
             Rectangle dTrAdres18 = new Rectangle(373, 126, 19, 22);
 
 
-            SolidBrush Pedz42 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+            SolidBrush Pedz42 = new SolidBrush(System.Drawing.Color.White);
             Graf.FillRectangle(Pedz42, 373, 128, 19, 20);
 
             Font dFont20 = new Font("Tahoma", 18, FontStyle.Regular, GraphicsUnit.Pixel, 238);
@@ -857,9 +857,9 @@ namespace SelroTro.Rozliczenia
             for (int i = 0; i < 54; i++)
             {
                 if (i < 27)
-                    oRambloki1[i] = new RectangleF(92 + (float)(i * fOdstep1), 16, fOdstep1, 21);
+                    oRambloki1[i] = new RectangleF(92 + i * fOdstep1, 16, fOdstep1, 21);
                 else
-                    oRambloki1[i] = new RectangleF(92 + (float)((i - 27) * fOdstep1), 53, fOdstep1, 21);
+                    oRambloki1[i] = new RectangleF(92 + (i - 27) * fOdstep1, 53, fOdstep1, 21);
             }
 
 
@@ -867,14 +867,14 @@ namespace SelroTro.Rozliczenia
             // past this array.
             RectangleF[] oRambloki2 = new RectangleF[26];
             for (int i = 0; i < 26; i++)
-                oRambloki2[i] = new RectangleF(92 + (float)(i * fOdstep1), 89, fOdstep1, 21);
+                oRambloki2[i] = new RectangleF(92 + i * fOdstep1, 89, fOdstep1, 21);
 
 
             // The 12 amount cells start at x=416. 12 × 21.63 ≈ 260, matching the amount band
             // width.
             RectangleF[] oRambloki3 = new RectangleF[12];
             for (int i = 0; i < 12; i++)
-                oRambloki3[i] = new RectangleF(416 + (float)(i * fOdstep1), 126, fOdstep1, 21);
+                oRambloki3[i] = new RectangleF(416 + i * fOdstep1, 126, fOdstep1, 21);
 
 
             // This array is filled only for "P". It is read only inside the "P" branch below.
@@ -882,12 +882,12 @@ namespace SelroTro.Rozliczenia
             if (WplataPrzelew == "P")
             {
                 for (int i = 0; i < 26; i++)
-                    oRambloki4[i] = new RectangleF(92 + (float)(i * fOdstep1), 163, fOdstep1, 21);
+                    oRambloki4[i] = new RectangleF(92 + i * fOdstep1, 163, fOdstep1, 21);
             }
 
             if (WplataPrzelew == "W")
             {
-                SolidBrush Pedz5488 = new SolidBrush(System.Drawing.Color.FromArgb(-1));
+                SolidBrush Pedz5488 = new SolidBrush(System.Drawing.Color.White);
                 // For a cash deposit, the payer account row is blanked out, along with its cell
                 // dividers, and the amount in words is written there instead.
                 Graf.FillRectangle(Pedz5488, 93, 163, 561, 22);
@@ -895,9 +895,8 @@ namespace SelroTro.Rozliczenia
 
 
 
-                CLWartoscSlownie LiczbaSlownie = new CLWartoscSlownie();
                 // The amount goes through CLWartoscSlownie with currency "PLN".
-                string Temp = CLWartoscSlownie.WartoscSlownie(Kwota, "PLN");
+                string KwotaSlownie = CLWartoscSlownie.WartoscSlownie(Kwota, "PLN");
                 Rectangle dTrAdres115 = new Rectangle(93, 166, 561, 22);
 
 
@@ -906,7 +905,7 @@ namespace SelroTro.Rozliczenia
                 // Font sizes here are in pixels. The Times fonts used for the field contents below
                 // use the default unit instead.
                 Font dfont21 = new Font("Times", 10, FontStyle.Regular, GraphicsUnit.Pixel, 238);
-                Graf.DrawString(Temp, dfont21, Pedz51, dTrAdres115);
+                Graf.DrawString(KwotaSlownie, dfont21, Pedz51, dTrAdres115);
                 dfont21.Dispose();
 
                 Pedz51.Dispose();
@@ -916,9 +915,9 @@ namespace SelroTro.Rozliczenia
             for (int i = 0; i < 54; i++)
             {
                 if (i < 27)
-                    oRambloki5[i] = new RectangleF(92 + (float)(i * fOdstep1), 200, fOdstep1, 21);
+                    oRambloki5[i] = new RectangleF(92 + i * fOdstep1, 200, fOdstep1, 21);
                 else
-                    oRambloki5[i] = new RectangleF(92 + (float)((i - 27) * fOdstep1), 237, fOdstep1, 21);
+                    oRambloki5[i] = new RectangleF(92 + (i - 27) * fOdstep1, 237, fOdstep1, 21);
             }
 
 
@@ -926,9 +925,9 @@ namespace SelroTro.Rozliczenia
             for (int i = 0; i < 54; i++)
             {
                 if (i < 27)
-                    oRambloki6[i] = new RectangleF(92 + (float)(i * fOdstep1), 274, fOdstep1, 21);
+                    oRambloki6[i] = new RectangleF(92 + i * fOdstep1, 274, fOdstep1, 21);
                 else
-                    oRambloki6[i] = new RectangleF(92 + (float)((i - 27) * fOdstep1), 310, fOdstep1, 22);
+                    oRambloki6[i] = new RectangleF(92 + (i - 27) * fOdstep1, 310, fOdstep1, 22);
             }
 
 
