@@ -2658,7 +2658,7 @@ namespace SelroTro.Rozliczenia
 
             // The form is printed only for a positive amount; the catch retries with the other
             // decimal separator.
-            if (sumaDoSplaty == Decimal.Zero || sumaDoSplaty < Decimal.Zero)
+            if (sumaDoSplaty <= Decimal.Zero)
             {
                 MessageBox.Show("Nieprawidłowa kwota do przelewu.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
